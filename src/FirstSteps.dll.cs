@@ -16,6 +16,133 @@ namespace FirstSteps {
     
     
     /// <summary>
+    /// There are no comments for Category in the schema.
+    /// </summary>
+    [EdmEntityTypeAttribute(NamespaceName="NorthwindModel", Name="Category")]
+    [Serializable()]
+    [DataContractAttribute(IsReference=true)]
+    public class Category : EntityObject {
+        /// <summary>
+        /// There are no comments for Property CategoryID in the schema.
+        /// </summary>
+        [EdmScalarPropertyAttribute(EntityKeyProperty=true, IsNullable=false)]
+        [DataMemberAttribute()]
+        public int CategoryID {
+            get {
+                return this._CategoryID;
+            }
+            set {
+                if ((this._CategoryID != value)) {
+                    this.ReportPropertyChanging("CategoryID");
+                    this._CategoryID = StructuralObject.SetValidValue(value);
+                    this.ReportPropertyChanged("CategoryID");
+                }
+            }
+        }
+        private int _CategoryID;
+    }
+    
+    /// <summary>
+    /// There are no comments for Employee in the schema.
+    /// </summary>
+    [EdmEntityTypeAttribute(NamespaceName="NorthwindModel", Name="Employee")]
+    [Serializable()]
+    [DataContractAttribute(IsReference=true)]
+    public class Employee : EntityObject {
+        /// <summary>
+        /// There are no comments for Property EmployeeID in the schema.
+        /// </summary>
+        [EdmScalarPropertyAttribute(EntityKeyProperty=true, IsNullable=false)]
+        [DataMemberAttribute()]
+        public int EmployeeID {
+            get {
+                return this._EmployeeID;
+            }
+            set {
+                if ((this._EmployeeID != value)) {
+                    this.ReportPropertyChanging("EmployeeID");
+                    this._EmployeeID = StructuralObject.SetValidValue(value);
+                    this.ReportPropertyChanged("EmployeeID");
+                }
+            }
+        }
+        private int _EmployeeID;
+    }
+    
+    /// <summary>
+    /// There are no comments for Order in the schema.
+    /// </summary>
+    [EdmEntityTypeAttribute(NamespaceName="NorthwindModel", Name="Order")]
+    [Serializable()]
+    [DataContractAttribute(IsReference=true)]
+    public class Order : EntityObject {
+        /// <summary>
+        /// There are no comments for Property OrderID in the schema.
+        /// </summary>
+        [EdmScalarPropertyAttribute(EntityKeyProperty=true, IsNullable=false)]
+        [DataMemberAttribute()]
+        public int OrderID {
+            get {
+                return this._OrderID;
+            }
+            set {
+                if ((this._OrderID != value)) {
+                    this.ReportPropertyChanging("OrderID");
+                    this._OrderID = StructuralObject.SetValidValue(value);
+                    this.ReportPropertyChanged("OrderID");
+                }
+            }
+        }
+        private int _OrderID;
+    }
+    
+    /// <summary>
+    /// There are no comments for Order_Detail in the schema.
+    /// </summary>
+    [EdmEntityTypeAttribute(NamespaceName="NorthwindModel", Name="Order_Detail")]
+    [Serializable()]
+    [DataContractAttribute(IsReference=true)]
+    public class Order_Detail : EntityObject {
+        /// <summary>
+        /// There are no comments for Property OrderID in the schema.
+        /// </summary>
+        [EdmScalarPropertyAttribute(EntityKeyProperty=true, IsNullable=false)]
+        [DataMemberAttribute()]
+        public int OrderID {
+            get {
+                return this._OrderID;
+            }
+            set {
+                if ((this._OrderID != value)) {
+                    this.ReportPropertyChanging("OrderID");
+                    this._OrderID = StructuralObject.SetValidValue(value);
+                    this.ReportPropertyChanged("OrderID");
+                }
+            }
+        }
+        private int _OrderID;
+        
+        /// <summary>
+        /// There are no comments for Property ProductID in the schema.
+        /// </summary>
+        [EdmScalarPropertyAttribute(EntityKeyProperty=true, IsNullable=false)]
+        [DataMemberAttribute()]
+        public int ProductID {
+            get {
+                return this._ProductID;
+            }
+            set {
+                if ((this._ProductID != value)) {
+                    this.ReportPropertyChanging("ProductID");
+                    this._ProductID = StructuralObject.SetValidValue(value);
+                    this.ReportPropertyChanged("ProductID");
+                }
+            }
+        }
+        private int _ProductID;
+    }
+    
+    /// <summary>
     /// There are no comments for Product in the schema.
     /// </summary>
     [EdmEntityTypeAttribute(NamespaceName="NorthwindModel", Name="Product")]
@@ -772,88 +899,4 @@ namespace FirstSteps {
             }
         }
     }
-}
-namespace FirstSteps {
-	using System;
-	using System.Linq;
-	using System.Web;
-	using System.Windows;
-	using System.Windows.Controls;
-	using System.Windows.Data;
-	using System.Windows.Media;
-
-	public class DynamicDataGridBuilder<TContext, TEntity>
-		where TEntity : System.Data.Objects.DataClasses.EntityObject
-	{
-		private readonly System.Web.DynamicData.MetaModel model = new System.Web.DynamicData.MetaModel();
-
-		public DynamicDataGridBuilder()
-		{
-			model.RegisterContext(typeof(TContext), new System.Web.DynamicData.ContextConfiguration() { ScaffoldAllTables = true });
-		}
-
-		public void BuildColumns(DataGrid targetGrid)
-		{
-			System.Web.DynamicData.MetaTable table = this.model.GetTable(typeof(TEntity));
-			targetGrid.Columns.Clear();
-
-			foreach (System.Web.DynamicData.MetaColumn column in
-				table.Columns.Where(x => x.GetType().Name == "MetaColumn" && x.Scaffold))
-			{
-				switch (column.ColumnType.Name)
-				{
-					case "Boolean":
-						targetGrid.Columns.Add(new DataGridCheckBoxColumn
-						{
-							Binding = new System.Windows.Data.Binding(column.Name),
-							Header = column.DisplayName
-						});
-						break;
-
-					default:
-						targetGrid.Columns.Add(new DynamicDataGridTextColumn
-						{
-							MetaColumn = column,
-							Binding = new System.Windows.Data.Binding(column.Name),
-							Header = column.DisplayName
-						});
-						break;
-				}
-			}
-		}
-	}
-
-	public class DynamicDataGridTextColumn : DataGridTextColumn
-	{
-		public System.Web.DynamicData.MetaColumn MetaColumn { get; set; }
-
-		protected override bool CommitCellEdit(FrameworkElement editingElement)
-		{
-			TextBox textBox = editingElement as TextBox;
-			if (textBox == null)
-			{
-				return base.CommitCellEdit(editingElement);
-			}
-
-			if (this.MetaColumn.IsRequired &&
-				string.IsNullOrEmpty(textBox.Text))
-			{
-				textBox.BorderBrush = Brushes.Red;
-				textBox.BorderThickness = new Thickness(1);
-				return false;
-			}
-
-			return base.CommitCellEdit(editingElement);
-		}
-
-		protected override FrameworkElement GenerateEditingElement(
-			DataGridCell cell, object dataItem)
-		{
-			TextBox textBox = 
-				base.GenerateEditingElement(cell, dataItem) as TextBox;
-			textBox.IsReadOnly = this.MetaColumn.IsReadOnly;
-
-			return textBox;
-		}
-	}
 }

@@ -1,0 +1,84 @@
+namespace FirstSteps {
+	using System;
+	using System.Linq;
+	using System.Web;
+	using System.Windows;
+	using System.Windows.Controls;
+	using System.Windows.Data;
+	using System.Windows.Media;
+
+	public class DynamicDataGridBuilder<TContext, TEntity>
+		where TEntity : System.Data.Objects.DataClasses.EntityObject
+	{
+		private readonly System.Web.DynamicData.MetaModel model = new System.Web.DynamicData.MetaModel();
+
+		public DynamicDataGridBuilder()
+		{
+			model.RegisterContext(typeof(TContext), new System.Web.DynamicData.ContextConfiguration() { ScaffoldAllTables = true });
+		}
+
+		public void BuildColumns(DataGrid targetGrid)
+		{
+			System.Web.DynamicData.MetaTable table = this.model.GetTable(typeof(TEntity));
+			targetGrid.Columns.Clear();
+
+			foreach (System.Web.DynamicData.MetaColumn column in
+				table.Columns.Where(x => x.GetType().Name == "MetaColumn" && x.Scaffold))
+			{
+				switch (column.ColumnType.Name)
+				{
+					case "Boolean":
+						targetGrid.Columns.Add(new DataGridCheckBoxColumn
+						{
+							Binding = new System.Windows.Data.Binding(column.Name),
+							Header = column.DisplayName
+						});
+						break;
+
+					default:
+						targetGrid.Columns.Add(new DynamicDataGridTextColumn
+						{
+							MetaColumn = column,
+							Binding = new System.Windows.Data.Binding(column.Name),
+							Header = column.DisplayName
+						});
+						break;
+				}
+			}
+		}
+	}
+
+	public class DynamicDataGridTextColumn : DataGridTextColumn
+	{
+		public System.Web.DynamicData.MetaColumn MetaColumn { get; set; }
+
+		protected override bool CommitCellEdit(FrameworkElement editingElement)
+		{
+			TextBox textBox = editingElement as TextBox;
+			if (textBox == null)
+			{
+				return base.CommitCellEdit(editingElement);
+			}
+
+			if (this.MetaColumn.IsRequired &&
+				string.IsNullOrEmpty(textBox.Text))
+			{
+				textBox.BorderBrush = Brushes.Red;
+				textBox.BorderThickness = new Thickness(1);
+				return false;
+			}
+
+			return base.CommitCellEdit(editingElement);
+		}
+
+		protected override FrameworkElement GenerateEditingElement(
+			DataGridCell cell, object dataItem)
+		{
+			TextBox textBox = 
+				base.GenerateEditingElement(cell, dataItem) as TextBox;
+			textBox.IsReadOnly = this.MetaColumn.IsReadOnly;
+
+			return textBox;
+		}
+	}
+}
