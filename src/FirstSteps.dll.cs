@@ -6,6 +6,16 @@
 // the code is regenerated.
 // </auto-generated>
 
+[assembly: global::System.Data.Objects.DataClasses.EdmSchemaAttribute()]
+
+// Relationship Metadata
+[assembly: global::System.Data.Objects.DataClasses.EdmRelationshipAttribute("NorthwindModel", "FK_Products_Categories", "Categories", global::System.Data.Metadata.Edm.RelationshipMultiplicity.ZeroOrOne, typeof(FirstSteps.Category), "Products", global::System.Data.Metadata.Edm.RelationshipMultiplicity.Many, typeof(FirstSteps.Product))]
+[assembly: global::System.Data.Objects.DataClasses.EdmRelationshipAttribute("NorthwindModel", "FK_Order_Details_Products", "Products", global::System.Data.Metadata.Edm.RelationshipMultiplicity.One, typeof(FirstSteps.Product), "Order_Details", global::System.Data.Metadata.Edm.RelationshipMultiplicity.Many, typeof(FirstSteps.Order_Detail))]
+[assembly: global::System.Data.Objects.DataClasses.EdmRelationshipAttribute("NorthwindModel", "FK_Products_Suppliers", "Suppliers", global::System.Data.Metadata.Edm.RelationshipMultiplicity.ZeroOrOne, typeof(FirstSteps.Supplier), "Products", global::System.Data.Metadata.Edm.RelationshipMultiplicity.Many, typeof(FirstSteps.Product))]
+[assembly: global::System.Data.Objects.DataClasses.EdmRelationshipAttribute("NorthwindModel", "FK_Territories_Region", "Region", global::System.Data.Metadata.Edm.RelationshipMultiplicity.One, typeof(FirstSteps.Region), "Territories", global::System.Data.Metadata.Edm.RelationshipMultiplicity.Many, typeof(FirstSteps.Territory))]
+[assembly: global::System.Data.Objects.DataClasses.EdmRelationshipAttribute("NorthwindModel", "FK_Orders_Shippers", "Shippers", global::System.Data.Metadata.Edm.RelationshipMultiplicity.ZeroOrOne, typeof(FirstSteps.Shipper), "Orders", global::System.Data.Metadata.Edm.RelationshipMultiplicity.Many, typeof(FirstSteps.Order))]
+[assembly: global::System.Data.Objects.DataClasses.EdmRelationshipAttribute("NorthwindModel", "EmployeeTerritories", "Employees", global::System.Data.Metadata.Edm.RelationshipMultiplicity.Many, typeof(FirstSteps.Employee), "Territories", global::System.Data.Metadata.Edm.RelationshipMultiplicity.Many, typeof(FirstSteps.Territory))]
+
 namespace FirstSteps {
     using System.ComponentModel;
     using System.ComponentModel.DataAnnotations;
