@@ -19,11 +19,24 @@
 namespace FirstSteps {
     using System.ComponentModel;
     using System.ComponentModel.DataAnnotations;
+    using System.Data.Objects;
     using System.Data.Objects.DataClasses;
     using System.Runtime.Serialization;
     using System.Xml.Serialization;
     using System;
     
+    
+    /// <summary>
+    /// There are no comments for NorthwindEntities in the schema.
+    /// </summary>
+    public class NorthwindEntities : ObjectContext {
+        /// <summary>
+        /// Initializes a new NorthwindEntities object using the connection string found in the 'NorthwindEntities' section of the application configuration file.
+        /// </summary>
+        public NorthwindEntities() : 
+                base("name=NorthwindEntities", "NorthwindEntities") {
+        }
+    }
     
     /// <summary>
     /// There are no comments for Category in the schema.
