@@ -1,7 +1,7 @@
 namespace FirstSteps {
 	using System;
 	using System.Linq;
-	using System.Web;
+	using System.Web.DynamicData;
 	using System.Windows;
 	using System.Windows.Controls;
 	using System.Windows.Data;
@@ -10,19 +10,19 @@ namespace FirstSteps {
 	public class DynamicDataGridBuilder<TContext, TEntity>
 		where TEntity : System.Data.Objects.DataClasses.EntityObject
 	{
-		private readonly System.Web.DynamicData.MetaModel model = new System.Web.DynamicData.MetaModel();
+		private readonly MetaModel model = new MetaModel();
 
 		public DynamicDataGridBuilder()
 		{
-			model.RegisterContext(typeof(TContext), new System.Web.DynamicData.ContextConfiguration() { ScaffoldAllTables = true });
+			model.RegisterContext(typeof(TContext), new ContextConfiguration() { ScaffoldAllTables = true });
 		}
 
 		public void BuildColumns(DataGrid targetGrid)
 		{
-			System.Web.DynamicData.MetaTable table = this.model.GetTable(typeof(TEntity));
+			MetaTable table = this.model.GetTable(typeof(TEntity));
 			targetGrid.Columns.Clear();
 
-			foreach (System.Web.DynamicData.MetaColumn column in
+			foreach (MetaColumn column in
 				table.Columns.Where(x => x.GetType().Name == "MetaColumn" && x.Scaffold))
 			{
 				switch (column.ColumnType.Name)
@@ -30,7 +30,7 @@ namespace FirstSteps {
 					case "Boolean":
 						targetGrid.Columns.Add(new DataGridCheckBoxColumn
 						{
-							Binding = new System.Windows.Data.Binding(column.Name),
+							Binding = new Binding(column.Name),
 							Header = column.DisplayName
 						});
 						break;
@@ -39,7 +39,7 @@ namespace FirstSteps {
 						targetGrid.Columns.Add(new DynamicDataGridTextColumn
 						{
 							MetaColumn = column,
-							Binding = new System.Windows.Data.Binding(column.Name),
+							Binding = new Binding(column.Name),
 							Header = column.DisplayName
 						});
 						break;
@@ -50,7 +50,7 @@ namespace FirstSteps {
 
 	public class DynamicDataGridTextColumn : DataGridTextColumn
 	{
-		public System.Web.DynamicData.MetaColumn MetaColumn { get; set; }
+		public MetaColumn MetaColumn { get; set; }
 
 		protected override bool CommitCellEdit(FrameworkElement editingElement)
 		{
